@@ -70,7 +70,7 @@ namespace NetProwler
 			{
 				// File_Numbers maps a list position to a storage slot. Item i of FileSelectValue
 				// therefore belongs to slot File_Numbers[i], not slot i.
-				starting_point = File_size * File_Numbers[i];
+				starting_point = FILE_SIZE * File_Numbers[i];
 				OnPacket(programBuffer, starting_point);
 				// The low three bits of mode hold the test type. restore_file_data decodes the
 				// same values.
@@ -113,11 +113,12 @@ namespace NetProwler
 
 			// Only this one slot of programBuffer is zeroed. File_Numbers and the list box are not
 			// refreshed here.
-			starting_point = File_size * File_Numbers[file_number];
-			for(i = 0;i < File_size;i++)
+			starting_point = FILE_SIZE * File_Numbers[file_number];
+			for(i = 0;i < FILE_SIZE;i++)
 			{
 				programBuffer[starting_point+i] = 0;
 			}
+			Changed = true;
 		}
 
 		private void delete_all_files()
@@ -129,6 +130,7 @@ namespace NetProwler
 			{
 				programBuffer[i] = 0;
 			}
+			Changed = true;
 		}
 
 		private void restore_file_data(byte file_number)
@@ -136,7 +138,7 @@ namespace NetProwler
 			ushort i;
 			int starting_point = 0;
 
-			starting_point = File_size * File_Numbers[file_number];
+			starting_point = FILE_SIZE * File_Numbers[file_number];
 			OnPacket(programBuffer, starting_point);
 			Data_modes = file_data.mode;
 			TestName.Text = file_data.File_Name;
@@ -148,7 +150,7 @@ namespace NetProwler
 			{
 				Ping_List_number = file_data.Port_Status_capability;
 				Number_of_Pings = file_data.Port_Status_link;
-				Display_List();
+				Display_List_CSV();
 				panel1.Visible = true;
 			}
 			else

@@ -647,7 +647,7 @@ namespace NetProwler
 
                 // A file is created only when at least one item is listed. Letter pages are 612 x
                 // 792 points with zero margins.
-                iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(iTextSharp.text.PageSize.LETTER, 0, 0, 0, 0);
+                iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter, 0, 0, 0, 0);
                 // The FileStream is handed to the writer and closed with the document.
                 iTextSharp.text.pdf.PdfWriter pdfWrit = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDocument, new FileStream(dlg.FileName, FileMode.Create));
 
@@ -717,7 +717,7 @@ namespace NetProwler
                         // The index is cast to byte, so items past 255 wrap around.
                         get_next_image((byte)i);
 
-                        iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance("temp.jpg");
+                        iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(Path.GetFullPath("temp.jpg"));
                         // A 960 x 720 image fits the 180 x 270 box as 180 x 135 points, keeping
                         // 4:3.
                         gif.ScaleToFit(180, 270);
@@ -756,7 +756,14 @@ namespace NetProwler
                 // This opens the report with the program registered for .pdf files. Afterwards the
                 // first selected item is reloaded, since each get_next_image call replaced the
                 // shown data.
-                System.Diagnostics.Process.Start(dlg.FileName);
+                try
+                {
+                    System.Diagnostics.Process.Start(dlg.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
 
                 // Restore data
                 restore_file_data((byte)FileSelectValue.SelectedIndex);

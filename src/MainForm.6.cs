@@ -106,7 +106,7 @@ namespace NetProwler
 				txInfoThroughputLabel.Visible = false ;
 				rxLabel.Visible = false ;
 				txLabel.Visible = false ;	
-				transport_type = (byte) transportE.TCP ;
+				transport_type = (byte) TransportType.TCP ;
 			}
 		}
 
@@ -129,7 +129,7 @@ namespace NetProwler
 				txInfoThroughputLabel.Visible = false ;
 				rxLabel.Visible = false ;
 				txLabel.Visible = false ;
-				transport_type = (byte) transportE.UDP ;
+				transport_type = (byte) TransportType.UDP ;
 			}
 		}
 
@@ -439,7 +439,7 @@ namespace NetProwler
 				rxInfoSizeLabel.Visible = true ;
 				rxInfoDurationLabel.Visible = true ;
 				rxInfoThroughputLabel.Visible = true ;
-				rxInfoSize.Text = dataSize.ToString() + " KB " ; rxInfoDuration.Text = time.ToString() + " s" ; rxInfoThroughput.Text = tp.ToString() + " Mbps" ;
+				rxInfoSize.Text = (dataSize / 1024).ToString() + " KB " ; rxInfoDuration.Text = time.ToString() + " s" ; rxInfoThroughput.Text = tp.ToString() + " Mbps" ;
 				rxProgressBar.Value = 100 ; rxPercent.Text = "100 %" ;
 			} ));
 		}
@@ -456,7 +456,7 @@ namespace NetProwler
 				txInfoSizeLabel.Visible = true ;
 				txInfoDurationLabel.Visible = true ;
 				txInfoThroughputLabel.Visible = true ;
-				txInfoSize.Text = dataSize.ToString() + " KB " ; txInfoDuration.Text = time.ToString() + " s" ; txInfoThroughput.Text = tp.ToString() + " Mbps" ;
+				txInfoSize.Text = (dataSize / 1024).ToString() + " KB " ; txInfoDuration.Text = time.ToString() + " s" ; txInfoThroughput.Text = tp.ToString() + " Mbps" ;
 				txProgressBar.Value = 100 ; txPercent.Text = "100 %" ;
 			} ));
 			// A completed transmit report also ends the test and re-enables the TCP/UDP choice.
@@ -733,7 +733,7 @@ namespace NetProwler
 				Application.DoEvents();
 				// Painting is suspended while file data is swapped in and out for the export.
 				Paint_enable = false;
-				Document document = new Document(PageSize.LETTER, 20, 20, 20, 20);
+				Document document = new Document(PageSize.Letter, 20, 20, 20, 20);
 				PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(saveFileDialog.FileName, FileMode.Create));
 				document.Open();
 				int j1 = 0;
@@ -819,7 +819,14 @@ namespace NetProwler
 
 				document.Close();
 
-				Process.Start(saveFileDialog.FileName);
+				try
+				{
+					Process.Start(saveFileDialog.FileName);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message);
+				}
 				// The loop loaded each exported file in turn, so this reloads the file selected in
 				// the list.
 				restore_file_data((byte)FileSelectValue.SelectedIndex);
