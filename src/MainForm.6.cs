@@ -440,7 +440,7 @@ namespace NetProwler
 				rxInfoDurationLabel.Visible = true ;
 				rxInfoThroughputLabel.Visible = true ;
 				rxInfoSize.Text = (dataSize / 1024).ToString() + " KB " ; rxInfoDuration.Text = time.ToString() + " s" ; rxInfoThroughput.Text = tp.ToString() + " Mbps" ;
-				rxProgressBar.Value = 100 ; rxPercent.Text = "100 %" ;
+				rxProgressBar.Value = rxProgressBar.Maximum ; rxPercent.Text = "100 %" ;
 			} ));
 		}
 
@@ -457,7 +457,7 @@ namespace NetProwler
 				txInfoDurationLabel.Visible = true ;
 				txInfoThroughputLabel.Visible = true ;
 				txInfoSize.Text = (dataSize / 1024).ToString() + " KB " ; txInfoDuration.Text = time.ToString() + " s" ; txInfoThroughput.Text = tp.ToString() + " Mbps" ;
-				txProgressBar.Value = 100 ; txPercent.Text = "100 %" ;
+				txProgressBar.Value = txProgressBar.Maximum ; txPercent.Text = "100 %" ;
 			} ));
 			// A completed transmit report also ends the test and re-enables the TCP/UDP choice.
 			stop() ;

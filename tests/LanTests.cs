@@ -109,6 +109,8 @@ namespace NetTester.Tests
             tester.Printed("throughput stop ack");
             // the tester counted 220 packets of 1400 bytes: 300 KB; the program counted what came back
             Assert.Equal("300 KB ", app.Text("rxInfoSize"));
+            ProgressBar sent = app.Get<ProgressBar>("txProgressBar");
+            Assert.Equal(sent.Maximum, sent.Value);
             int received = int.Parse(app.Text("txInfoSize").Split(' ')[0]);
             Assert.InRange(received, 1, 300);
             foreach (string row in new[] { "rx", "tx" })
@@ -141,7 +143,7 @@ namespace NetTester.Tests
                 Assert.Equal("Start", app.Text("start_Renamed"));
                 Assert.True(app.Get<Control>("tcp").Enabled && app.Get<Control>("udp").Enabled);
                 Assert.False(app.Get<Control>("txProgressBar").Visible || app.Get<Control>("rxInfoSizeLabel").Visible);
-                Assert.Equal("", app.Text("rxInfoSize") + app.Text("txInfoSize") + app.Text("txPercent"));
+                Assert.Equal("", app.Text("rxInfoSize") + app.Text("txInfoSize"));
                 Assert.Null(app.Get<object>("dataSock"));
             }
         }

@@ -39,10 +39,13 @@ namespace CyUSB
             Product = product;
         }
 
-        /// <summary>The bootloader answers every read with status 0; the tester answers its last command.</summary>
+        /// <summary>The bootloader answers every read with status 0; the tester answers its last command. A device
+        /// that has left answers nothing.</summary>
         public bool ReadInput()
         {
             Array.Clear(Inputs.DataBuf, 1, 64);
+            if (!list.Attached(this))
+                return false;
             if (Product == Bootloader)
                 return true;
             if (reply == null)
@@ -56,6 +59,8 @@ namespace CyUSB
         /// version, 0x04 read block n (n at bytes 1-2), 0x05 write block n, its 64 bytes in the next report.</summary>
         public bool WriteOutput()
         {
+            if (!list.Attached(this))
+                return false;
             if (Product == Bootloader)
                 return true;
             byte[] payload = new byte[64];
@@ -101,6 +106,11 @@ namespace CyUSB
         public CyHidDevice this[int vendorID, int productID]
         {
             get { return vendorID == CyHidDevice.Vendor ? devices.Find(d => d.Product == productID) : null; }
+        }
+
+        internal bool Attached(CyHidDevice device)
+        {
+            return devices.Contains(device);
         }
 
         internal byte[] ReadImage(int block)
