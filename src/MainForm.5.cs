@@ -47,6 +47,9 @@ namespace NetProwler
             m_dst_height = (int)(m_src_height * scale_factor);
 
             // Grab the screen curreently pointed to by panel1
+            // The File menu can still be open while its item's handler runs: close it and redraw first
+            fileToolStripMenuItem.HideDropDown();
+            Refresh();
             Point panel1ScreenPosition = this.PointToScreen(new Point(panel1.Bounds.X, panel1.Bounds.Y));
             // The bitmap is as large as the whole form, but only its top-left 320 x 240 is cloned
             // below. Clone throws OutOfMemoryException if the form is smaller than that.
@@ -125,6 +128,9 @@ namespace NetProwler
            m_dst_height = (int)(m_src_height * scale_factor);
 
            // Grab the screen curreently pointed to by panel1
+           // The File menu can still be open while its item's handler runs: close it and redraw first
+           fileToolStripMenuItem.HideDropDown();
+           Refresh();
 
            Point panel1ScreenPosition = this.PointToScreen(new Point(panel1.Bounds.X, panel1.Bounds.Y));
            var captureimageScreen = new Bitmap(this.Bounds.Width, this.Bounds.Height, PixelFormat.Format32bppArgb);
@@ -190,7 +196,7 @@ namespace NetProwler
             // The image is drawn at its physical size of 3.2 x 2.4 inches, offset by 100 in the
             // page's default hundredths of an inch, which is one inch. HasMorePages is left false,
             // so one page prints.
-            e.Graphics.DrawImage(print_image, 100, 100);     
+            e.Graphics.DrawImage(print_image, 100, 100, print_image.Width * 100 / print_image.HorizontalResolution, print_image.Height * 100 / print_image.VerticalResolution);
         }
 
         //

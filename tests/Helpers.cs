@@ -100,9 +100,13 @@ namespace NetTester.Tests
             Pump(100);
         }
 
+        /// <summary>Opens the item's menu, then clicks the item.</summary>
         public void Menu(string item)
         {
-            Get<ToolStripMenuItem>(item).PerformClick();
+            ToolStripMenuItem menuItem = Get<ToolStripMenuItem>(item);
+            ((ToolStripMenuItem)menuItem.OwnerItem).ShowDropDown();
+            Pump(100);
+            menuItem.PerformClick();
             Pump(100);
         }
 

@@ -124,6 +124,7 @@ namespace NetTester.Tests
                 {
                     Assert.Equal(new Size(3840, 2880), image.Size);
                     Assert.True(App.Shows(image, new Rectangle(2160, 840, 600, 190), FailRed));
+                    Assert.False(App.Shows(image, new Rectangle(1800, 1200, 540, 300), Color.Black));   // no menu over the screen
                 }
                 File.Delete(jpeg);
 
@@ -133,10 +134,12 @@ namespace NetTester.Tests
                 app.Menu("printFileToolStripMenuItem");
                 PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
                 Assert.Single(pages);
-                // the captured screen of DATA-2 from one inch in: its frame and its orange pair
-                Assert.True(App.Shows((Bitmap)pages[0].Image, new Rectangle(100, 100, 20, 20), Color.Black));
-                Assert.True(App.Shows((Bitmap)pages[0].Image, new Rectangle(100, 100, 700, 1000), Color.Orange));
-                Assert.False(App.Shows((Bitmap)pages[0].Image, new Rectangle(0, 0, 90, 90), Color.Black));
+                // the captured screen of DATA-2, 3.2 x 2.4 inches at one inch in: its frame, its FAIL and its soft-key bar
+                Bitmap page = (Bitmap)pages[0].Image;
+                Assert.True(App.Shows(page, new Rectangle(100, 100, 5, 5), Color.Black));
+                Assert.True(App.Shows(page, new Rectangle(280, 170, 50, 16), FailRed));
+                Assert.True(App.Shows(page, new Rectangle(100, 318, 320, 20), Color.FromArgb(0, 35, 102)));
+                Assert.False(App.Shows(page, new Rectangle(0, 0, 95, 95), Color.Black) || App.Shows(page, new Rectangle(425, 100, 300, 300), Color.Black));
 
                 Select(app, 0, 1, 2, 3, 4);
                 string pdf = Temp.File("report.pdf");
@@ -144,10 +147,10 @@ namespace NetTester.Tests
                 File.Delete("temp.jpg");
                 iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(pdf);
                 Assert.Equal(1, reader.NumberOfPages);
-                string page = Encoding.ASCII.GetString(reader.GetPageContent(1));
-                Assert.Equal(5, page.Split(new[] { " Do" }, StringSplitOptions.None).Length - 1);
+                string report = Encoding.ASCII.GetString(reader.GetPageContent(1));
+                Assert.Equal(5, report.Split(new[] { " Do" }, StringSplitOptions.None).Length - 1);
                 foreach (string name in TestData.Names)
-                    Assert.Contains("(" + name + ")", page);
+                    Assert.Contains("(" + name + ")", report);
 
                 Select(app, 3, 4);
                 string lists = Temp.File("lists.pdf");
