@@ -55,6 +55,25 @@ namespace NetProwler
             return end < 0 ? text : text.Substring(0, end);
         }
 
+        /// <summary>The data-file layout: programBuffer followed by ListBuffer.</summary>
+        private byte[] Memory()
+        {
+            byte[] memory = new byte[programBuffer.Length + ListBuffer.Length];
+            programBuffer.CopyTo(memory, 0);
+            ListBuffer.CopyTo(memory, programBuffer.Length);
+            return memory;
+        }
+
+        /// <summary>Fills programBuffer, then ListBuffer, from the data-file layout; what it does not hold is zero.</summary>
+        private void Set_Memory(byte[] memory)
+        {
+            Array.Clear(programBuffer, 0, programBuffer.Length);
+            Array.Clear(ListBuffer, 0, ListBuffer.Length);
+            Array.Copy(memory, programBuffer, Math.Min(memory.Length, programBuffer.Length));
+            if (memory.Length > programBuffer.Length)
+                Array.Copy(memory, programBuffer.Length, ListBuffer, 0, Math.Min(memory.Length - programBuffer.Length, ListBuffer.Length));
+        }
+
         private void OnPacket(byte[] buffer, int start)
         {
             file_data = new file_type();
@@ -107,12 +126,7 @@ namespace NetProwler
             dlg.Title = Open_File[Language];
             if (dlg.ShowDialog() != DialogResult.OK)
                 return;
-            byte[] contents = File.ReadAllBytes(dlg.FileName);
-            Array.Clear(programBuffer, 0, programBuffer.Length);
-            Array.Clear(ListBuffer, 0, ListBuffer.Length);
-            Array.Copy(contents, programBuffer, Math.Min(contents.Length, programBuffer.Length));
-            if (contents.Length > programBuffer.Length)
-                Array.Copy(contents, programBuffer.Length, ListBuffer, 0, Math.Min(contents.Length - programBuffer.Length, ListBuffer.Length));
+            Set_Memory(File.ReadAllBytes(dlg.FileName));
             dataFileName = dlg.FileName;
             FlashFileName.Text = Path.GetFileName(dataFileName);
             Changed = false;
@@ -147,11 +161,7 @@ namespace NetProwler
                     return;
                 dataFileName = dlg.FileName;
             }
-            using (FileStream file = new FileStream(dataFileName, FileMode.Create))
-            {
-                file.Write(programBuffer, 0, programBuffer.Length);
-                file.Write(ListBuffer, 0, ListBuffer.Length);
-            }
+            File.WriteAllBytes(dataFileName, Memory());
             FlashFileName.Text = Path.GetFileName(dataFileName);
             Changed = false;
         }

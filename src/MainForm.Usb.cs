@@ -99,8 +99,7 @@ namespace NetProwler
                     }
                     Array.Copy(reply, 0, memory, block * 64, 64);
                 }
-                Array.Copy(memory, programBuffer, programBuffer.Length);
-                Array.Copy(memory, programBuffer.Length, ListBuffer, 0, ListBuffer.Length);
+                Set_Memory(memory);
                 Changed = true;
                 Show_Tests();
             }
@@ -114,9 +113,7 @@ namespace NetProwler
                 MessageBox.Show(No_Net_Tester_Detected[Language]);
             else
             {
-                byte[] memory = new byte[programBuffer.Length + ListBuffer.Length];
-                programBuffer.CopyTo(memory, 0);
-                ListBuffer.CopyTo(memory, programBuffer.Length);
+                byte[] memory = Memory();
                 byte[] data = new byte[64];
                 for (int block = 0; block < memory.Length / 64; block++)
                 {
