@@ -238,10 +238,9 @@ namespace NetProwler
                         // at 4 and counts down. So the first shorted group is drawn on level 4
                         // (ext 21, yo 75), and later groups sit lower with less offset, down to
                         // level 1 (ext 0, yo 105).
-                        if (no[s] == 0) { no[s] = jj; }
-                        // jj drops for every shorted wire, grouped or not, so a level is used up
-                        // even when the wire already belonged to an earlier group.
-                        c = no[s]; jj--;
+                        // jj drops only when a group opens, so a wire already in a group uses no level.
+                        if (no[s] == 0) { no[s] = jj; jj--; }
+                        c = no[s];
                         // Every ungrouped wire that names wire s+1 as its partner, or names the
                         // same partner as wire s, gets the same level. That way all wires of one
                         // short share a row.

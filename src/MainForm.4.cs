@@ -224,7 +224,7 @@ public partial class MainForm : Form
 					}
 
 				DisplayString1 = string.Format("{0:f1} V    ", Enet_volts_high);
-				if (Enet_volts_min >= 48)
+				if (Enet_volts_high >= 48)
 					graphicsObj.DrawString(DisplayString1, myFont, myBrushDarkGreen, X + 150, Y + 190);
 				else
 					graphicsObj.DrawString(DisplayString1, myFont, myBrushRed, X + 150, Y + 190);

@@ -98,6 +98,9 @@ namespace NetProwler
             {
                 print_image.Save(dlg.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
             }    
+            print_image.Dispose();
+            captureGraphics.Dispose();
+            captureimageScreen.Dispose();
                    
         }
 
@@ -197,6 +200,7 @@ namespace NetProwler
             // page's default hundredths of an inch, which is one inch. HasMorePages is left false,
             // so one page prints.
             e.Graphics.DrawImage(print_image, 100, 100, print_image.Width * 100 / print_image.HorizontalResolution, print_image.Height * 100 / print_image.VerticalResolution);
+            print_image.Dispose();
         }
 
         //
@@ -624,6 +628,9 @@ namespace NetProwler
             // The image goes to temp.jpg in the current working directory and is overwritten for
             // every item; savePDF reads it straight back.
             print_image.Save("temp.jpg", ImageFormat.Jpeg);
+            print_image.Dispose();
+            captureGraphics.Dispose();
+            captureimageScreen.Dispose();
         }
 
         private void savePDFToolStripMenuItem_Click(object sender, EventArgs e)
@@ -639,8 +646,8 @@ namespace NetProwler
             if (dlg.ShowDialog() == DialogResult.OK)
             {
 
-                // If no files are listed, nothing to do, so disregard.
-                if (FileSelectValue.Items.Count == 0)
+                // If no files are selected, nothing to do, so disregard.
+                if (FileSelectValue.SelectedItems.Count == 0)
                     return;
                 
                 // Pending messages run and a one-second wait follows, so the area under the closed
@@ -651,7 +658,7 @@ namespace NetProwler
                 Application.DoEvents();
                 Paint_enable = false;
 
-                // A file is created only when at least one item is listed. Letter pages are 612 x
+                // A file is created only when at least one item is selected. Letter pages are 612 x
                 // 792 points with zero margins.
                 iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter, 0, 0, 0, 0);
                 // The FileStream is handed to the writer and closed with the document.
@@ -1157,18 +1164,22 @@ namespace NetProwler
                 // an exception was caught, and it re-arms only while m_clientSocket is not null.
                 SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
                 int iRx = theSockId.thisSocket.EndReceive(asyn);
-                Array.Copy(theSockId.dataBuffer, 0, RX_PKT, 0, iRx);
+                // Zero bytes: the tester has closed the connection, so nothing is handled or re-armed.
+                if (iRx == 0)
+                    return;
 
-                // All three receive callbacks copy into the one RX_PKT buffer. Byte 0 is the
-                // packet type and the payload starts at byte 1.
-                switch (RX_PKT[0])
+                // The packet is read from this receive's own buffer; the data-socket callbacks
+                // copy into RX_PKT on other threads. Byte 0 is the packet type and the payload
+                // starts at byte 1.
+                byte[] packet = theSockId.dataBuffer;
+                switch (packet[0])
                 {
                     case (byte)PktTypes.POT_STATUS:
                         if (!throughput)
                         {
                             // This is a signed two-byte value at offset 1. It is ignored while a
                             // throughput test runs.
-                            potMonitor = BitConverter.ToInt16(RX_PKT, 1);
+                            potMonitor = BitConverter.ToInt16(packet, 1);
                             change_pot_picture();
                         }
                         break;
@@ -1176,7 +1187,7 @@ namespace NetProwler
                     case (byte)PktTypes.CONFIG_PKT_START:
                         if (!isAbort)
                         {
-                            PacketSize = BitConverter.ToInt16(RX_PKT, 1);
+                            PacketSize = BitConverter.ToInt16(packet, 1);
                             // From here the data-socket callbacks keep re-arming, and POT_STATUS
                             // packets are skipped until THRP_TEST_DONE clears the flag.
                             throughput = true;
@@ -1194,10 +1205,10 @@ namespace NetProwler
                             // The transferred size is read from bytes 1 to 4 in the machine's byte
                             // order, which is little-endian on Windows. Bytes 5 and 6 are not read
                             // here.
-                            long TransferredSize = BitConverter.ToInt32(RX_PKT, 1);
+                            long TransferredSize = BitConverter.ToInt32(packet, 1);
                             // The rate is in bytes 7 and 8, in tenths; a raw 1234 is passed on as
                             // 123.4.
-                            int DataRate = BitConverter.ToInt16(RX_PKT, 7);
+                            int DataRate = BitConverter.ToInt16(packet, 7);
 
                             updateRXInfo((int)TransferredSize, (float)DataRate / 10);
                             sendThroughputInfoAck();
@@ -1280,11 +1291,9 @@ namespace NetProwler
             // The button stays disabled while Connect below blocks the UI thread, so a second
             // click can't start a second attempt. Every path re-enables it.
             buttonConnect.Enabled = false;
-            string buttonText = buttonConnect.Text;
-            // The action is chosen from the button's current caption, compared ignoring case. The
-            // caption must read Connect or Disconnect for either branch to run; any other caption
-            // only re-enables the button.
-            if (String.Equals("connect", buttonText, StringComparison.CurrentCultureIgnoreCase))
+            // The action is chosen from the connection state, not from the caption, which a
+            // language change rewrites.
+            if (!connectStatus)
             {
                 if (dstIpAddresst.Text == "" || dstPort.Text == "")
                 {
@@ -1303,9 +1312,9 @@ namespace NetProwler
                     //and port number.
 
                     IPAddress ipAddress = IPAddress.Parse(dstIpAddresst.Text);
-                    // The port text must parse as an Int16, so values above 32767 or non-numeric
+                    // The port text must parse as a UInt16, so values above 65535 or non-numeric
                     // text make Convert throw before any socket is created.
-                    int port = Convert.ToInt16(dstPort.Text);
+                    int port = Convert.ToUInt16(dstPort.Text);
 
                     // The address family follows the parsed address, so both IPv4 and IPv6 text
                     // are accepted.
@@ -1334,9 +1343,15 @@ namespace NetProwler
                 {
                     string str = "\nConnection failed, is the server running?\n" + ex.Message;
                     MessageBox.Show(str);
+                    m_clientSocket?.Close();
+                    m_clientSocket = null;
+                }
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
-            else if (String.Equals("Disconnect", buttonText, StringComparison.CurrentCultureIgnoreCase))
+            else
             {
                 dstIpAddresst.Enabled = true;
                 dstPort.Enabled = true;
@@ -1364,9 +1379,9 @@ namespace NetProwler
                 if (m_clientSocket != null)
                 {
                     // Shutdown on a socket that is no longer connected throws SocketException,
-                    // which the catch below reports. Close also completes any pending receive, and
-                    // its EndReceive then throws ObjectDisposedException, which the callbacks
-                    // catch.
+                    // which the catch below reports after closing the socket all the same. Close
+                    // also completes any pending receive, and its EndReceive then throws
+                    // ObjectDisposedException, which the callbacks catch.
                     m_clientSocket.Shutdown(SocketShutdown.Both);
                     m_clientSocket.Close();
 
@@ -1388,6 +1403,9 @@ namespace NetProwler
             }
             catch (SocketException se)
             {
+                m_clientSocket.Close();
+                m_clientSocket = null;
+                m_pfnCallBack = null;
                 string str = "\nControl socket shutdown failed\n" + se.Message;
                 MessageBox.Show(str);
             }

@@ -42,6 +42,10 @@ namespace NetProwler
 			}
 			catch (SocketException error)
 			{
+				// A socket that is not connected can't be shut down; it is closed and let go all the same.
+				dataSock.Close();
+				dataSock = null;
+				dataSock_pfnCallBack = null;
 				string msgStr = "\nData socket shutdown failed\n" + error.Message;
 				System.Windows.Forms.MessageBox.Show(msgStr);
 			}
@@ -64,6 +68,9 @@ namespace NetProwler
 			}
 			catch (SocketException error)
 			{
+				serverSocket.Close();
+				serverSocket = null;
+				serverSocket_pfnCallBack = null;
 				string msgStr = "\nSever socket shutdown failed\n" + error.Message;
 				System.Windows.Forms.MessageBox.Show(msgStr);
 			}
@@ -217,6 +224,9 @@ namespace NetProwler
 			}
 			catch (SocketException e)
 			{
+				// The socket that failed to connect is not kept, so the next test makes a new one.
+				dataSock?.Close();
+				dataSock = null;
 				string msgStr = "\nTCP connection failed, is the server running?\n" + e.Message;
 				System.Windows.Forms.MessageBox.Show(msgStr);
 			}
@@ -269,7 +279,7 @@ namespace NetProwler
 				if (m_clientSocket != null)
 					m_clientSocket.Send(bytes);
 			}
-			catch (IOException e)
+			catch (SocketException e)
 			{
 				Console.WriteLine(e.ToString());
 				Console.Write(e.StackTrace);
@@ -486,7 +496,7 @@ namespace NetProwler
 				if (m_clientSocket != null)
 					m_clientSocket.Send(stopAckCmd);
 			}
-			catch (IOException e)
+			catch (SocketException e)
 			{
 				Console.WriteLine(e.ToString());
 				Console.Write(e.StackTrace);
@@ -501,7 +511,7 @@ namespace NetProwler
 				if (m_clientSocket != null)
 					m_clientSocket.Send(stopAckCmd);
 			}
-			catch (IOException e)
+			catch (SocketException e)
 			{
 				Console.WriteLine(e.ToString());
 				Console.Write(e.StackTrace);
@@ -523,7 +533,7 @@ namespace NetProwler
 				if (m_clientSocket != null)
 					m_clientSocket.Send(packet);
 			}
-			catch (IOException e)
+			catch (SocketException e)
 			{
 				Console.WriteLine(e.ToString());
 				Console.Write(e.StackTrace);
@@ -537,7 +547,7 @@ namespace NetProwler
 				if (m_clientSocket != null)
 					m_clientSocket.Send(bytes);
 			}
-			catch (IOException e)
+			catch (SocketException e)
 			{
 				Console.WriteLine(e.ToString());
 				Console.Write(e.StackTrace);

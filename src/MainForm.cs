@@ -454,7 +454,7 @@ namespace NetProwler
                 overlappedInputBuffer = BootloaderHIDDevice.Inputs.DataBuf;
                 // Byte 0 of the HID buffer holds the report ID, matching the write side, so
                 // copying starts at index 1 and only the payload reaches the caller's buffer.
-                Marshal.Copy(overlappedInputBuffer, 1, buffer, Math.Min(size, overlappedInputBuffer.Length));
+                Marshal.Copy(overlappedInputBuffer, 1, buffer, Math.Min(size, overlappedInputBuffer.Length - 1));
                 Status = status ? ERR_SUCCESS : ERR_READ;
             }
             else

@@ -163,6 +163,9 @@ namespace NetTester.Tests
 
         public void Dispose()
         {
+            // a message from a worker thread is answered before the window goes
+            Pump(100);
+            WaitFor(() => Application.OpenForms.Cast<Form>().All(f => f == Form || !f.Visible));
             Form.Close();
             Form.Dispose();
             Pump(100);

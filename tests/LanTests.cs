@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -40,7 +42,8 @@ namespace NetTester.Tests
 
         public void Dispose()
         {
-            process.Kill();
+            if (!process.HasExited)
+                process.Kill();
             process.WaitForExit();
         }
     }
@@ -64,12 +67,26 @@ namespace NetTester.Tests
                 Connect(app);
                 Assert.StartsWith("\nConnection failed", app.Messages.Last());
                 Assert.Equal("Connect", app.Text("buttonConnect"));
+                // an address that does not parse is said, and the button can be pressed again
+                app.Type("dstIpAddresst", "tester");
+                app.Click("buttonConnect");
+                Assert.Equal(3, app.Messages.Count);
+                Assert.True(app.Get<Control>("buttonConnect").Enabled);
+                // a port above 32767 is tried
+                app.Type("dstIpAddresst", "127.0.0.1");
+                app.Type("dstPort", "40000");
+                app.Click("buttonConnect");
+                Assert.StartsWith("\nConnection failed", app.Messages.Last());
+                app.Type("dstPort", "14046");
                 using (new Tester())
                 {
                     app.Click("buttonConnect");
                     Assert.Equal("Disconnect", app.Text("buttonConnect"));
                     Assert.True(app.Get<Control>("start_Renamed").Enabled && app.Get<Control>("sendConfig").Enabled && app.Get<Control>("ledSlider").Enabled);
                     Assert.False(app.Get<Control>("dstIpAddresst").Enabled);
+                    // a language change re-captions the button; pressed, it still disconnects
+                    app.Menu("italianoToolStripMenuItem");
+                    app.Menu("englishToolStripMenuItem");
                     app.Click("buttonConnect");
                     Assert.Equal("Connect", app.Text("buttonConnect"));
                     Assert.False(app.Get<Control>("start_Renamed").Enabled || app.Get<Control>("sendConfig").Enabled || app.Get<Control>("ledSlider").Enabled);
@@ -98,6 +115,11 @@ namespace NetTester.Tests
                     tester.Type(pot.Item1);
                     App.WaitFor(() => app.Text("PotCounter") == pot.Item2);
                 }
+                // the tester closes the connection: its last packet is not handled again
+                app.Type("PotCounter", "");
+                tester.Dispose();
+                App.Pump(500);
+                Assert.Equal("", app.Text("PotCounter"));
             }
         }
 
@@ -145,6 +167,31 @@ namespace NetTester.Tests
                 Assert.False(app.Get<Control>("txProgressBar").Visible || app.Get<Control>("rxInfoSizeLabel").Visible);
                 Assert.Equal("", app.Text("rxInfoSize") + app.Text("txInfoSize"));
                 Assert.Null(app.Get<object>("dataSock"));
+
+                // the tester drops during a test: the failed sends are let be, and Abort still lets the data socket go
+                app.Click("start_Renamed");
+                App.WaitFor(() => app.Get<ProgressBar>("txProgressBar").Value > 10);
+                tester.Dispose();
+                App.Pump(1000);
+                app.Click("start_Renamed");
+                Assert.Equal("Start", app.Text("start_Renamed"));
+                Assert.Null(app.Get<object>("dataSock"));
+
+                // a tester whose data server is not running: the socket that failed to connect is not kept for the next test
+                TcpListener peer = new TcpListener(IPAddress.Loopback, 14047);
+                peer.Start();
+                app.Click("buttonConnect");
+                app.Type("dstPort", "14047");
+                app.Click("buttonConnect");
+                using (Socket control = peer.AcceptSocket())
+                {
+                    app.Click("start_Renamed");
+                    control.Receive(new byte[16]);
+                    control.Send(new byte[] { 3, 0x78, 0x05 });     // the packet size, 1400
+                    App.WaitFor(() => app.Messages.Any(m => m.Contains("TCP connection failed")));
+                    Assert.Null(app.Get<object>("dataSock"));
+                }
+                peer.Stop();
             }
         }
 

@@ -52,7 +52,12 @@ namespace NetTester.Tests
         [Fact]
         public void Each_test_draws_its_screen_from_its_record()
         {
-            using (App app = Open(TestData.File("draw.dat")))
+            byte[] image = TestData.Image();
+            TestData.Record(image, 7, "SHORTS-8", 2 | 16 | 64 | 2048, xval: new byte[] { 42, 57, 72, 87, 102, 117, 132, 147, 0 },
+                split: new byte[] { 2, 1, 4, 3, 6, 5, 0, 0, 0 });
+            string path = Temp.File("draw.dat");
+            File.WriteAllBytes(path, image);
+            using (App app = Open(path))
             {
                 Bitmap coax = app.Screen();
                 Assert.True(App.Shows(coax, new Rectangle(180, 70, 50, 16), PassGreen));      // PASS
@@ -77,6 +82,13 @@ namespace NetTester.Tests
                 Assert.True(App.Shows(network, new Rectangle(5, 170, 130, 40), Color.Black));  // 100 Base-TX, MDI-X FDX
                 Assert.True(App.Shows(network, new Rectangle(150, 170, 60, 40), FailRed));     // 44.5 V below 48 V
                 Assert.True(App.Shows(network, new Rectangle(15, 70, 250, 36), Color.Black));  // capabilities
+
+                Select(app, 5);
+                Bitmap shorts = app.Screen();
+                // three shorted pairs, each on its own level: 1-2 at the top, then 3-4, then 5-6
+                Assert.True(App.Shows(shorts, new Rectangle(31, 73, 15, 4), FailRed));
+                Assert.True(App.Shows(shorts, new Rectangle(53, 83, 15, 4), FailRed));
+                Assert.True(App.Shows(shorts, new Rectangle(76, 93, 15, 4), FailRed));
 
                 Select(app, 4);
                 Assert.True(app.Get<Control>("panel1").Visible);
@@ -151,6 +163,13 @@ namespace NetTester.Tests
                 Assert.Equal(5, report.Split(new[] { " Do" }, StringSplitOptions.None).Length - 1);
                 foreach (string name in TestData.Names)
                     Assert.Contains("(" + name + ")", report);
+
+                // with nothing selected there is no report to make
+                List(app).ClearSelected();
+                string none = Temp.File("none.pdf");
+                app.Answer(none).Menu("savePDFToolStripMenuItem");
+                Assert.False(File.Exists(none));
+                Assert.True(app.Get<bool>("Paint_enable"));
 
                 Select(app, 3, 4);
                 string lists = Temp.File("lists.pdf");

@@ -39,7 +39,7 @@ namespace NetTester.Tests
             return path;
         }
 
-        static void Record(byte[] image, int slot, string name, int mode, byte[] xval = null, byte[] split = null, byte pairShort = 0,
+        internal static void Record(byte[] image, int slot, string name, int mode, byte[] xval = null, byte[] split = null, byte pairShort = 0,
             byte id = 0, float[] lengths = null, float nvp = 0, ushort capability = 0, ushort link = 0, float vmin = 0, float vhigh = 0, float amps = 0)
         {
             BinaryWriter writer = new BinaryWriter(new MemoryStream(image, slot * 96, 96));
