@@ -95,9 +95,11 @@ namespace NetTester.Tests
             if (control.Parent is TabPage page)
                 ((TabControl)page.Parent).SelectedTab = page;
             Pump(50);
+            Settle();
             Assert.True(control.Enabled && control.Visible, button + " can't be clicked");
             ((Button)control).PerformClick();
             Pump(100);
+            Settle();
         }
 
         /// <summary>Opens the item's menu, then clicks the item.</summary>
@@ -124,6 +126,12 @@ namespace NetTester.Tests
                 Application.DoEvents();
                 Thread.Sleep(1);
             } while (clock.ElapsedMilliseconds < milliseconds);
+        }
+
+        /// <summary>Waits until every message shown, from a worker thread too, is answered: one open disables the window.</summary>
+        public static void Settle()
+        {
+            WaitFor(() => Application.OpenForms.Cast<Form>().All(f => f is MainForm || !f.Visible));
         }
 
         public static void WaitFor(Func<bool> condition, int seconds = 20)
@@ -163,9 +171,8 @@ namespace NetTester.Tests
 
         public void Dispose()
         {
-            // a message from a worker thread is answered before the window goes
             Pump(100);
-            WaitFor(() => Application.OpenForms.Cast<Form>().All(f => f == Form || !f.Visible));
+            Settle();
             Form.Close();
             Form.Dispose();
             Pump(100);
