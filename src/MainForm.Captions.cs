@@ -36,7 +36,7 @@ namespace NetProwler
         private static readonly string[] FAIL = { "FAIL", "FALLA", "ÉCHEC", "FEHLER", "FALLITO" };
         private static readonly string[] Feet = { "= Feet", "= Pies", "= Pieds", "= Fuß", "= Piedi" };
         private static readonly string[] File_menu = { "File", "Archivo", "Fichier", "Datei", "File" };
-        private static readonly string[] Firmware_missmatch_with_Net_Tester_type =
+        private static readonly string[] Firmware_mismatch_with_Net_Tester_type =
         {
             "The firmware does not match the Net Tester type.\r\n",
             "El firmware no corresponde al tipo de Net Tester.\r\n",
@@ -180,7 +180,7 @@ namespace NetProwler
         private static readonly string[] Test_Name = { "Test Name", "Nombre de prueba", "Nom du test", "Testname", "Nome test" };
         private static readonly string[] Test_Results = { "Test Results", "Resultados de prueba", "Résultats du test", "Testergebnisse", "Risultati test" };
         private static readonly string[] Tester_IP_Address = { "Tester IP Address", "Dirección IP del tester", "Adresse IP du testeur", "IP-Adresse des Testers", "Indirizzo IP del tester" };
-        private static readonly string[] Throuput_text = { "Throughput", "Rendimiento", "Débit", "Durchsatz", "Throughput" };
+        private static readonly string[] Throughput_text = { "Throughput", "Rendimiento", "Débit", "Durchsatz", "Throughput" };
         private static readonly string[] Voice = { "Voice", "Voz", "Voix", "Telefon", "Voce" };
         private static readonly string[] VOP = { "VOP", "VP", "VP", "NVP", "VP" };
         private static readonly string[] Write_Net_Tester = { "Write Net Tester", "Escribir Net Tester", "Écrire le Net Tester", "Net Tester schreiben", "Scrivi Net Tester" };

@@ -9,14 +9,14 @@ namespace NetProwler
     public partial class MainForm : Form
     {
         /// <summary>
-        /// One saved test, read by OnPacket from a FILE_SIZE (96) byte record. Little-endian, text ASCII
+        /// One saved test, read by Read_File_Data from a FILE_SIZE (96) byte record. Little-endian, text ASCII
         /// and NUL-padded:
         /// 0 File_Name (16 bytes) · 16 mode (ushort) · 18 x_val (9 bytes) · 27 Split_wire (9 bytes) ·
         /// 36 pair_short (byte) · 37 ID_found (byte) · 38, 42, 46, 50 pair1_length-pair4_length (float, feet) ·
         /// 54 NVP (float, a fraction such as 0.835) · 58 Port_Status_capability (ushort) ·
         /// 60 Port_Status_link (ushort) · 62, 66, 70 Enet_volts_min, Enet_volts_high, Enet_volts_Amps (float) ·
         /// 74-95 unused.
-        /// A device-list entry, read by OnPacket1 from LIST_ENTRY_SIZE (28) bytes:
+        /// A device-list entry, read by Read_Ping_Info from LIST_ENTRY_SIZE (28) bytes:
         /// 0 Name (16 bytes) · 16 ipaddr (4 bytes) · 20 macaddr (6 bytes) · 26-27 unused.
         /// The data file, and the tester's memory, is the whole of programBuffer followed by the whole of ListBuffer.
         /// </summary>
@@ -74,7 +74,7 @@ namespace NetProwler
                 Array.Copy(memory, programBuffer.Length, ListBuffer, 0, Math.Min(memory.Length - programBuffer.Length, ListBuffer.Length));
         }
 
-        private void OnPacket(byte[] buffer, int start)
+        private void Read_File_Data(byte[] buffer, int start)
         {
             file_data = new file_type();
             file_data.File_Name = ReadText(buffer, start, 16);
@@ -95,7 +95,7 @@ namespace NetProwler
             file_data.Enet_volts_Amps = BitConverter.ToSingle(buffer, start + 70);
         }
 
-        private void OnPacket1(byte[] buffer, int start)
+        private void Read_Ping_Info(byte[] buffer, int start)
         {
             PingInfoList = new PingInfoListType();
             PingInfoList.Name = ReadText(buffer, start, 16);
@@ -190,7 +190,7 @@ namespace NetProwler
                     continue;
                 string item = FileSelectValue.Items[i].ToString();
                 int tab = item.IndexOf('\t');
-                OnPacket(programBuffer, FILE_SIZE * File_Numbers[i]);
+                Read_File_Data(programBuffer, FILE_SIZE * File_Numbers[i]);
                 csv.AppendLine(string.Join(",", CsvText(file_data.File_Name), CsvText(tab < 0 ? "" : item.Substring(0, tab)),
                     (file_data.mode & 16) != 0 ? FAIL[Language] : PASS[Language],
                     file_data.pair1_length.ToString(invariant), file_data.pair2_length.ToString(invariant),

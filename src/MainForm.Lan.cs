@@ -58,7 +58,7 @@ namespace NetProwler
         {
             Shutdown_Control_Socket();
             Shutdown_Data_Socket();
-            Shutdown_Sever_Socket();
+            Shutdown_Server_Socket();
         }
 
         /// <summary>The configure tab shows the saved settings, the throughput tab the default delay and size.</summary>

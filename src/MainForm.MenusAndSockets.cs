@@ -499,11 +499,11 @@ namespace NetProwler
                         // If the Net Tester is of a different type, this firmware won't load
                         else if (bl_result == ReturnCodes.CYRET_ERR_DEVICE || bl_result == ReturnCodes.CYRET_ERR_ROW)
                         {
-                            textBox_StatusLog.Text += Firmware_missmatch_with_Net_Tester_type[Language];
+                            textBox_StatusLog.Text += Firmware_mismatch_with_Net_Tester_type[Language];
                             textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
                             textBox_StatusLog.ScrollToCaret();
 
-                            MessageBox.Show(Firmware_missmatch_with_Net_Tester_type[Language]);
+                            MessageBox.Show(Firmware_mismatch_with_Net_Tester_type[Language]);
 
                         }
 
@@ -843,7 +843,7 @@ namespace NetProwler
             FirmwareUpdateTab.Text = Firmware_Update_text[Language];
             buttonConnect.Text = Connect[Language];
             sendConfig.Text = Configure[Language];
-            start_Renamed.Text = start_text[Language];
+            buttonStart.Text = start_text[Language];
             label18.Text = DHCP_Enable_Disable[Language];
             label21.Text = Tester_IP_Address[Language];
             label17.Text = Subnet_Mask[Language];
@@ -861,7 +861,7 @@ namespace NetProwler
             label19.Text = Network_key[Language];
             label9.Text = Network_Tester_IP_Address[Language];
             ConfigureTab.Text = Configure_text[Language];
-            ThrouputTab.Text = Throuput_text[Language];
+            ThroughputTab.Text = Throughput_text[Language];
             ControlTab.Text = Control_text[Language];
             label2.Text = Test_Results[Language];
             label4.Text = Status_Log[Language];
@@ -932,7 +932,7 @@ namespace NetProwler
         //
         private void italianoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Language = Italano;
+            Language = Italian;
             Refresh_Language();
 
             // Save language for next time we start the program
@@ -978,7 +978,7 @@ namespace NetProwler
             }
         }
 
-        public void WaitForData1()
+        public void WaitForTCPData()
         {
             if(dataSock != null)
             {
@@ -1009,7 +1009,7 @@ namespace NetProwler
             }
         }
 
-        public void WaitForData2()
+        public void WaitForUDPData()
         {
             if (serverSocket != null)
             {
@@ -1068,7 +1068,7 @@ namespace NetProwler
                 if ((Packet_count < pktCount) && throughput)
                 {
                     updateRXData(Packet_count);
-                    WaitForData1();
+                    WaitForTCPData();
                 }
 
                 else
@@ -1105,7 +1105,7 @@ namespace NetProwler
                 if ((Packet_count < pktCount) && throughput)
                 {
                     updateRXData(Packet_count);
-                    WaitForData2();
+                    WaitForUDPData();
                 }
 
                 else
@@ -1295,7 +1295,7 @@ namespace NetProwler
             // language change rewrites.
             if (!connectStatus)
             {
-                if (dstIpAddresst.Text == "" || dstPort.Text == "")
+                if (dstIpAddress.Text == "" || dstPort.Text == "")
                 {
                     MessageBox.Show("IP Address and Port Number are required to connect to the Server\n");
                     buttonConnect.Enabled = true;
@@ -1311,7 +1311,7 @@ namespace NetProwler
                     //Create the IPEndpoint for the client [cell phone] using its IP address
                     //and port number.
 
-                    IPAddress ipAddress = IPAddress.Parse(dstIpAddresst.Text);
+                    IPAddress ipAddress = IPAddress.Parse(dstIpAddress.Text);
                     // The port text must parse as a UInt16, so values above 65535 or non-numeric
                     // text make Convert throw before any socket is created.
                     int port = Convert.ToUInt16(dstPort.Text);
@@ -1325,11 +1325,11 @@ namespace NetProwler
                     //Now connect to the remote device .... Client IP and Port 
                     m_clientSocket.Connect(iep); //Connect to the server using the endpoint we created
 
-                    dstIpAddresst.Enabled = false;
+                    dstIpAddress.Enabled = false;
                     dstPort.Enabled = false;
                     progressBar2.Visible = true;
                     sendConfig.Enabled = true;
-                    start_Renamed.Enabled = true;
+                    buttonStart.Enabled = true;
                     ledSlider.Enabled = true;
                     buttonConnect.Text = "Disconnect";
 
@@ -1353,10 +1353,10 @@ namespace NetProwler
             }
             else
             {
-                dstIpAddresst.Enabled = true;
+                dstIpAddress.Enabled = true;
                 dstPort.Enabled = true;
                 sendConfig.Enabled = false;
-                start_Renamed.Enabled = false;
+                buttonStart.Enabled = false;
                 sendConfig.Enabled = false;
                 ledSlider.Enabled = false;
 

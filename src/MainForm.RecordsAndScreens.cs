@@ -30,7 +30,7 @@ namespace NetProwler
 				starting_point = Ping_List_number*7168 + 28 * i;
 				// PingInfoList is read right after this call, so the call must leave the record at
 				// starting_point in it.
-				OnPacket1(ListBuffer, starting_point);
+				Read_Ping_Info(ListBuffer, starting_point);
 				// A record whose four IP bytes are all zero is skipped. An empty list therefore
 				// shows only the header row.
 				if((PingInfoList.ipaddr[0] != 0) ||
@@ -71,7 +71,7 @@ namespace NetProwler
 				// File_Numbers maps a list position to a storage slot. Item i of FileSelectValue
 				// therefore belongs to slot File_Numbers[i], not slot i.
 				starting_point = FILE_SIZE * File_Numbers[i];
-				OnPacket(programBuffer, starting_point);
+				Read_File_Data(programBuffer, starting_point);
 				// The low three bits of mode hold the test type. restore_file_data decodes the
 				// same values.
 				switch(file_data.mode & 7)
@@ -139,7 +139,7 @@ namespace NetProwler
 			int starting_point = 0;
 
 			starting_point = FILE_SIZE * File_Numbers[file_number];
-			OnPacket(programBuffer, starting_point);
+			Read_File_Data(programBuffer, starting_point);
 			Data_modes = file_data.mode;
 			TestName.Text = file_data.File_Name;
 

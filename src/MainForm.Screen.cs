@@ -5,7 +5,7 @@ namespace NetProwler
 {
     public partial class MainForm : Form
     {
-        private const int English = 0, Spanish = 1, French = 2, German = 3, Italano = 4;
+        private const int English = 0, Spanish = 1, French = 2, German = 3, Italian = 4;
         private int Language;
 
         // Display state of the test on the screen, restored from its record by restore_file_data.

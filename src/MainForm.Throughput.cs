@@ -50,7 +50,7 @@ namespace NetProwler
 				System.Windows.Forms.MessageBox.Show(msgStr);
 			}
 		}
-		private void Shutdown_Sever_Socket()
+		private void Shutdown_Server_Socket()
 		{
 			try
 			{
@@ -140,9 +140,9 @@ namespace NetProwler
 			}
 		}
 
-		private void start_Renamed_Click(object sender, System.EventArgs e)
+		private void buttonStart_Click(object sender, System.EventArgs e)
 		{
-			string buttonText = start_Renamed.Text;
+			string buttonText = buttonStart.Text;
 			// The button caption doubles as the state, compared ignoring case: START begins a test
 			// and ABORT ends it.
 			if (buttonText.Equals(START, StringComparison.CurrentCultureIgnoreCase))
@@ -166,7 +166,7 @@ namespace NetProwler
 				Transfer_size = 0;
 				Packet_count = 0;
 				pktCount = (totalDataSize*1024/packetSize) + 1;
-				WaitForData1();
+				WaitForTCPData();
 			}
 			catch (Exception exception)
 			{
@@ -184,7 +184,7 @@ namespace NetProwler
 				Transfer_size = 0;
 				Packet_count = 0;
 				pktCount = (totalDataSize*1024/packetSize) + 1;
-				WaitForData2();
+				WaitForUDPData();
 			}
 			catch (Exception exception)
 			{
@@ -202,7 +202,7 @@ namespace NetProwler
 				if (dataSock == null)
 				{
 					/* Create a new socket and connect */
-					IPAddress ip = IPAddress.Parse(dstIpAddresst.Text);
+					IPAddress ip = IPAddress.Parse(dstIpAddress.Text);
 					int iPortNo = 50000;
 					/* create a new stream based socket (AF_INET, SOCK_STREAM) */
 					dataSock = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
@@ -235,13 +235,13 @@ namespace NetProwler
 		{
 			try
 			{
-				// The socket is created once and reused by later tests until Shutdown_Sever_Socket
+				// The socket is created once and reused by later tests until Shutdown_Server_Socket
 				// clears it. Connecting a datagram socket only sets the default destination, so it
 				// succeeds without any reply from the server.
 				if (serverSocket == null)
 				{
 					/* Create a new socket and connect */
-					IPAddress ip = IPAddress.Parse(dstIpAddresst.Text);
+					IPAddress ip = IPAddress.Parse(dstIpAddress.Text);
 					int iPortNo = 55500;
 					/* create a Datagram based socket (AF_INET, SOCK_DGRAM) */
 					serverSocket = new Socket(ip.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
@@ -298,7 +298,7 @@ namespace NetProwler
 			Thread.Sleep(100);
 
 			Shutdown_Data_Socket() ;
-			Shutdown_Sever_Socket() ;
+			Shutdown_Server_Socket() ;
 
 			rxInfoSize.Text = "" ;
 			txInfoSize.Text = "" ;
@@ -324,7 +324,7 @@ namespace NetProwler
 			txLabel.Visible = false ;
 			tcp.Enabled = true ;
 			udp.Enabled = true ;
-			start_Renamed.Text = START ;
+			buttonStart.Text = START ;
 		}
 		public virtual void start()
 		{
@@ -355,7 +355,7 @@ namespace NetProwler
 			txLabel.Visible = false ;
 			tcp.Enabled = false ;
 			udp.Enabled = false ;
-			start_Renamed.Text = ABORT ;
+			buttonStart.Text = ABORT ;
 
 			// A blank field falls back to a 4 ms packet delay and the default size. If parsing
 			// fails, the exception is reported, the previous Delay and totalDataSize stay in use,
@@ -784,7 +784,7 @@ namespace NetProwler
 								// them, so 256 * 28 = 7168 = 1024 * 7 and lists sit back to back.
 								// For list 2, record 3 the offset is 2 * 7168 + 3 * 28 = 14420.
 								l = Ping_List_number * 1024 * 7 + 28 * m;
-								OnPacket1(ListBuffer, l);
+								Read_Ping_Info(ListBuffer, l);
 								// An all-zero IP marks an empty record, and it gets no row.
 								if (PingInfoList.ipaddr[0] != 0 || PingInfoList.ipaddr[1] != 0 || PingInfoList.ipaddr[2] != 0 || PingInfoList.ipaddr[3] != 0)
 								{

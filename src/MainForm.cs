@@ -346,9 +346,9 @@ namespace NetProwler
         private System.Windows.Forms.TextBox dstPort;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.TextBox dstIpAddresst;
-        private System.Windows.Forms.TabPage ThrouputTab;
-        private System.Windows.Forms.Button start_Renamed;
+        private System.Windows.Forms.TextBox dstIpAddress;
+        private System.Windows.Forms.TabPage ThroughputTab;
+        private System.Windows.Forms.Button buttonStart;
         private System.Windows.Forms.TextBox dataSize;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox delay;

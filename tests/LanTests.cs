@@ -52,7 +52,7 @@ namespace NetTester.Tests
     {
         static void Connect(App app)
         {
-            app.Type("dstIpAddresst", "127.0.0.1");
+            app.Type("dstIpAddress", "127.0.0.1");
             app.Type("dstPort", "14046");
             app.Click("buttonConnect");
         }
@@ -68,12 +68,12 @@ namespace NetTester.Tests
                 Assert.StartsWith("\nConnection failed", app.Messages.Last());
                 Assert.Equal("Connect", app.Text("buttonConnect"));
                 // an address that does not parse is said, and the button can be pressed again
-                app.Type("dstIpAddresst", "tester");
+                app.Type("dstIpAddress", "tester");
                 app.Click("buttonConnect");
                 Assert.Equal(3, app.Messages.Count);
                 Assert.True(app.Get<Control>("buttonConnect").Enabled);
                 // a port above 32767 is tried
-                app.Type("dstIpAddresst", "127.0.0.1");
+                app.Type("dstIpAddress", "127.0.0.1");
                 app.Type("dstPort", "40000");
                 app.Click("buttonConnect");
                 Assert.StartsWith("\nConnection failed", app.Messages.Last());
@@ -82,15 +82,15 @@ namespace NetTester.Tests
                 {
                     app.Click("buttonConnect");
                     Assert.Equal("Disconnect", app.Text("buttonConnect"));
-                    Assert.True(app.Get<Control>("start_Renamed").Enabled && app.Get<Control>("sendConfig").Enabled && app.Get<Control>("ledSlider").Enabled);
-                    Assert.False(app.Get<Control>("dstIpAddresst").Enabled);
+                    Assert.True(app.Get<Control>("buttonStart").Enabled && app.Get<Control>("sendConfig").Enabled && app.Get<Control>("ledSlider").Enabled);
+                    Assert.False(app.Get<Control>("dstIpAddress").Enabled);
                     // a language change re-captions the button; pressed, it still disconnects
                     app.Menu("italianoToolStripMenuItem");
                     app.Menu("englishToolStripMenuItem");
                     app.Click("buttonConnect");
                     Assert.Equal("Connect", app.Text("buttonConnect"));
-                    Assert.False(app.Get<Control>("start_Renamed").Enabled || app.Get<Control>("sendConfig").Enabled || app.Get<Control>("ledSlider").Enabled);
-                    Assert.True(app.Get<Control>("dstIpAddresst").Enabled);
+                    Assert.False(app.Get<Control>("buttonStart").Enabled || app.Get<Control>("sendConfig").Enabled || app.Get<Control>("ledSlider").Enabled);
+                    Assert.True(app.Get<Control>("dstIpAddress").Enabled);
                     Assert.Null(app.Get<object>("m_clientSocket"));
                 }
             }
@@ -125,7 +125,7 @@ namespace NetTester.Tests
 
         static void Run_Throughput(App app, Tester tester, string transport)
         {
-            app.Click("start_Renamed");
+            app.Click("buttonStart");
             tester.Printed("throughput start " + transport + " 300 KB");
             App.WaitFor(() => app.Get<Control>("tcp").Enabled && app.Text("txInfoThroughput") != "");
             tester.Printed("throughput stop ack");
@@ -151,30 +151,30 @@ namespace NetTester.Tests
                 Connect(app);
                 app.Type("dataSize", "300");
                 Run_Throughput(app, tester, "UDP");
-                app.Click("start_Renamed");     // the button reads Abort until pressed
-                Assert.Equal("Start", app.Text("start_Renamed"));
+                app.Click("buttonStart");     // the button reads Abort until pressed
+                Assert.Equal("Start", app.Text("buttonStart"));
                 app.Get<RadioButton>("tcp").Checked = true;
                 Run_Throughput(app, tester, "TCP");
-                app.Click("start_Renamed");
+                app.Click("buttonStart");
 
                 app.Type("dataSize", "20000");
-                app.Click("start_Renamed");
+                app.Click("buttonStart");
                 App.WaitFor(() => app.Get<ProgressBar>("txProgressBar").Value > 10);
-                app.Click("start_Renamed");
+                app.Click("buttonStart");
                 tester.Printed("throughput abort");
-                Assert.Equal("Start", app.Text("start_Renamed"));
+                Assert.Equal("Start", app.Text("buttonStart"));
                 Assert.True(app.Get<Control>("tcp").Enabled && app.Get<Control>("udp").Enabled);
                 Assert.False(app.Get<Control>("txProgressBar").Visible || app.Get<Control>("rxInfoSizeLabel").Visible);
                 Assert.Equal("", app.Text("rxInfoSize") + app.Text("txInfoSize"));
                 Assert.Null(app.Get<object>("dataSock"));
 
                 // the tester drops during a test: the failed sends are let be, and Abort still lets the data socket go
-                app.Click("start_Renamed");
+                app.Click("buttonStart");
                 App.WaitFor(() => app.Get<ProgressBar>("txProgressBar").Value > 10);
                 tester.Dispose();
                 App.Pump(1000);
-                app.Click("start_Renamed");
-                Assert.Equal("Start", app.Text("start_Renamed"));
+                app.Click("buttonStart");
+                Assert.Equal("Start", app.Text("buttonStart"));
                 Assert.Null(app.Get<object>("dataSock"));
 
                 // a tester whose data server is not running: the socket that failed to connect is not kept for the next test
@@ -185,7 +185,7 @@ namespace NetTester.Tests
                 app.Click("buttonConnect");
                 using (Socket control = peer.AcceptSocket())
                 {
-                    app.Click("start_Renamed");
+                    app.Click("buttonStart");
                     control.Receive(new byte[16]);
                     control.Send(new byte[] { 3, 0x78, 0x05 });     // the packet size, 1400
                     App.WaitFor(() => app.Messages.Any(m => m.Contains("TCP connection failed")));

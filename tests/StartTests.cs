@@ -18,12 +18,12 @@ namespace NetTester.Tests
                 Assert.True(App.Shows(screen, new Rectangle(120, 218, 40, 20), Color.White));
                 Assert.True(App.Shows(screen, new Rectangle(4, 44, 4, 138), Color.DarkBlue));
                 Assert.Equal("Net Tester Controller", app.Form.Text);
-                foreach (string control in new[] { "groupBox1", "label1", "label2", "label3", "label4", "FirmwareUpdateTab", "ThrouputTab",
+                foreach (string control in new[] { "groupBox1", "label1", "label2", "label3", "label4", "FirmwareUpdateTab", "ThroughputTab",
                     "ConfigureTab", "ControlTab", "ReadFromCableProwler", "WriteToCableProwler", "Delete_Test", "Delete_All_Tests",
-                    "Load_File", "Begin_Download", "buttonConnect", "sendConfig", "start_Renamed", "result" })
+                    "Load_File", "Begin_Download", "buttonConnect", "sendConfig", "buttonStart", "result" })
                     Assert.NotEqual("", app.Text(control));
                 Assert.Equal("Connect", app.Text("buttonConnect"));
-                Assert.Equal("Start", app.Text("start_Renamed"));
+                Assert.Equal("Start", app.Text("buttonStart"));
             }
         }
 
@@ -41,7 +41,7 @@ namespace NetTester.Tests
                         app.Menu(items[language]);
                         seen[language] = app.Text("Load_File") + "|" + app.Get<ToolStripMenuItem>("fileToolStripMenuItem").Text + "|" + app.Form.Text;
                         Assert.Equal("Connect", app.Text("buttonConnect"));
-                        Assert.Equal("Start", app.Text("start_Renamed"));
+                        Assert.Equal("Start", app.Text("buttonStart"));
                     }
                     using (App next = new App())
                         Assert.Equal(seen[language], next.Text("Load_File") + "|" + next.Get<ToolStripMenuItem>("fileToolStripMenuItem").Text + "|" + next.Form.Text);
