@@ -79,16 +79,6 @@ namespace NetProwler
         }
     }
 
-    internal static class DateTimeHelperClass
-    {
-        private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
-        public static long CurrentUnixTimeMillis()
-        {
-            return (long)(DateTime.UtcNow - Epoch).TotalMilliseconds;
-        }
-    }
-
     internal static class Util
     {
         /// <summary>The text as a field of width bytes: ASCII, cut to the width and NUL-padded.</summary>

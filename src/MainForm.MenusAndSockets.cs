@@ -1253,7 +1253,7 @@ namespace NetProwler
                             Single RxTime;
                             // Milliseconds since startTime become seconds by the division below
                             // and are kept as Single; for example, 2500 ms gives 2.5.
-                            RxTime = DateTimeHelperClass.CurrentUnixTimeMillis() - startTime;
+                            RxTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - startTime;
                             RxTime /= 1000;
                            
                             updateTXInfo(Transfer_size, RxTime);

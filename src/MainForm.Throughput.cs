@@ -162,7 +162,7 @@ namespace NetProwler
 
 			try
 			{
-				startTime = DateTimeHelperClass.CurrentUnixTimeMillis();
+				startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 				Transfer_size = 0;
 				Packet_count = 0;
 				pktCount = (totalDataSize*1024/packetSize) + 1;
@@ -180,7 +180,7 @@ namespace NetProwler
 
 			try
 			{
-				startTime = DateTimeHelperClass.CurrentUnixTimeMillis();
+				startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 				Transfer_size = 0;
 				Packet_count = 0;
 				pktCount = (totalDataSize*1024/packetSize) + 1;
@@ -218,7 +218,7 @@ namespace NetProwler
 				// 1000 KB at 1400-byte packets this gives 1024000 / 1400 + 1 = 732 packets. A
 				// packetSize of zero throws DivideByZeroException.
 				pktCount = ((totalDataSize*1024)/packetSize) + 1;
-				startTime = DateTimeHelperClass.CurrentUnixTimeMillis();
+				startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 				Send_TCPbackgroundWorker.RunWorkerAsync();
 
 			}
@@ -258,7 +258,7 @@ namespace NetProwler
 					serverSocket.ReceiveBufferSize = packetSize;
 				}
 				pktCount = ((totalDataSize*1024)/packetSize) + 1;
-				startTime = DateTimeHelperClass.CurrentUnixTimeMillis();
+				startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 				Send_UDP_backgroundWorker.RunWorkerAsync();
 
 			}
