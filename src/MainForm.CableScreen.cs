@@ -418,7 +418,7 @@ namespace NetProwler
                 }
                 else
                 {
-                    graphicsObj.DrawLine(myPenMulti, (X + Rposx[loop + 1]), (Y + 60), (X + (short)Bposx[loop + 1]), (Y + 103));
+                    graphicsObj.DrawLine(myPenMulti, (X + Rposx[loop + 1]), (Y + 60), (X + Bposx[loop + 1]), (Y + 103));
                 }
             }
 

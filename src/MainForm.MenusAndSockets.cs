@@ -351,7 +351,7 @@ namespace NetProwler
 
              // The dialog starts from the last saved path. If the dialog is cancelled, this saved
              // path is what the version checks below examine.
-             Chosen_File_Cyacd = NetProwler.Properties.Settings.Default.DefaultProgramFileName; ;
+             Chosen_File_Cyacd = NetProwler.Properties.Settings.Default.DefaultProgramFileName;
 
             openFileDialog1.Title = "Open CYACD File";
             openFileDialog1.FileName = Chosen_File_Cyacd;
@@ -486,7 +486,7 @@ namespace NetProwler
                         // the firmware that is currently running which is not supported at this time.  Prompt the 
                         // user to try to chose the Update Firmware button first to jump to the bootloader section and
                         // then select the correct update file.
-                        if (0x2000 == ((int)bl_result & 0x2000))
+                        if ((bl_result & ReturnCodes.CYRET_ERR_COMM_MASK) != 0)
                         {
                             textBox_StatusLog.Text += It_may_be_necessary[Language];
                             textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
@@ -561,7 +561,6 @@ namespace NetProwler
 		    int dest_width = 0;
 		    int dest_height = 0;
             float scale_factor = 0;
-            byte ua;
             float width_scale_factor = 0;
             float height_scale_factor = 0;
             
@@ -662,7 +661,7 @@ namespace NetProwler
                 // 792 points with zero margins.
                 iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter, 0, 0, 0, 0);
                 // The FileStream is handed to the writer and closed with the document.
-                iTextSharp.text.pdf.PdfWriter pdfWrit = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDocument, new FileStream(dlg.FileName, FileMode.Create));
+                iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDocument, new FileStream(dlg.FileName, FileMode.Create));
 
 
                 pdfDocument.Open();
@@ -730,14 +729,14 @@ namespace NetProwler
                         // The index is cast to byte, so items past 255 wrap around.
                         get_next_image((byte)i);
 
-                        iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(Path.GetFullPath("temp.jpg"));
+                        iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(Path.GetFullPath("temp.jpg"));
                         // A 960 x 720 image fits the 180 x 270 box as 180 x 135 points, keeping
                         // 4:3.
-                        gif.ScaleToFit(180, 270);
+                        image.ScaleToFit(180, 270);
                         // Absolute positions give the bottom-left corner measured from the page
                         // bottom, hence the height minus y_position2.
-                        gif.SetAbsolutePosition(x_position, pdfDocument.PageSize.Height - y_position2);
-                        pdfDocument.Add(gif);
+                        image.SetAbsolutePosition(x_position, pdfDocument.PageSize.Height - y_position2);
+                        pdfDocument.Add(image);
 
                         iTextSharp.text.Paragraph title = new iTextSharp.text.Paragraph(TestName.Text);
                         title.SpacingBefore = y_position1;
@@ -969,7 +968,6 @@ namespace NetProwler
                 // The socket was closed before the receive could be posted; this is logged and
                 // otherwise ignored.
                 Debugger.Log(0, "1", "\nControl: Socket has been closed\n");
-                string str = "\nControl: Socket has been closed\n";
             }
             catch(SocketException socketException)
             {
@@ -1000,7 +998,6 @@ namespace NetProwler
             catch (ObjectDisposedException)
             {
                 Debugger.Log(0, "1", "\nOnDataTCPReceived: Socket has been closed\n");
-                string str = "\nOnDataTCPReceived: Socket has been closed\n";
             }
             catch(SocketException socketException)
             {
@@ -1036,7 +1033,6 @@ namespace NetProwler
                 catch (ObjectDisposedException)
                 {
                     Debugger.Log(0, "1", "\nOnDataUDPReceived: Socket has been closed\n");
-                    string str = "\nOnDataTCPReceived: Socket has been closed\n";
 
                 }
                 catch (SocketException se)
@@ -1079,7 +1075,6 @@ namespace NetProwler
             catch (ObjectDisposedException)
             {
                 Debugger.Log(0, "1", "\nOnDataTCPReceived: Socket has been closed\n");
-                string str = "\nOnDataTCPReceived: Socket has been closed\n";
 
             }
             catch (SocketException se)
@@ -1116,7 +1111,6 @@ namespace NetProwler
             catch (ObjectDisposedException)
             {
                 Debugger.Log(0, "1", "\nOnDataUDPReceived: Socket has been closed\n");
-                string str = "\nOnDataUDPReceived: Socket has been closed\n";
 
             }
             catch (SocketException se)
@@ -1205,12 +1199,12 @@ namespace NetProwler
                             // The transferred size is read from bytes 1 to 4 in the machine's byte
                             // order, which is little-endian on Windows. Bytes 5 and 6 are not read
                             // here.
-                            long TransferredSize = BitConverter.ToInt32(packet, 1);
+                            int TransferredSize = BitConverter.ToInt32(packet, 1);
                             // The rate is in bytes 7 and 8, in tenths; a raw 1234 is passed on as
                             // 123.4.
                             int DataRate = BitConverter.ToInt16(packet, 7);
 
-                            updateRXInfo((int)TransferredSize, (float)DataRate / 10);
+                            updateRXInfo(TransferredSize, (float)DataRate / 10);
                             sendThroughputInfoAck();
                         }
                         break;
@@ -1242,9 +1236,9 @@ namespace NetProwler
                     case (byte)PktTypes.THRP_TEST_DONE:     // Throughput test done
                         if (!isAbort)
                         {
-                            // A transport_type of 0 leaves the data socket open here. Any other
-                            // value shuts it down before the totals are reported.
-                            if (transport_type == 0)
+                            // UDP leaves the data socket open here. Any other transport shuts it
+                            // down before the totals are reported.
+                            if (transport_type == UDP)
                             {
                             }
                             else
@@ -1270,7 +1264,6 @@ namespace NetProwler
             catch (ObjectDisposedException)
             {
                 Debugger.Log(0, "1", "\nControl: Socket has been closed\n");
-                string str = "\nControl: Socket has been closed\n";
 
             }
             catch (SocketException se)

@@ -9,7 +9,6 @@ namespace NetProwler
 	{
 public partial class MainForm : Form
 		{
-		//start of code
 		private void Init_Discover_screen()
 			{
 			graphicsObj.DrawLine(myPen1, X, Y + 37, X + 320, Y + 37);
@@ -130,25 +129,25 @@ public partial class MainForm : Form
 			{
 			// Nothing is drawn unless bit 5 (0x20) is set. Then bit 10 picks 100 or 10 Mb, bit 7
 			// picks MDI or MDI-X, bit 9 picks FDX or HDX, and bit 13 adds "Rev".
-			if ((Port_Status_link & 0x20) != 0)
+			if ((Port_Status_link & PORT_STATUS_LINK_GOOD) != 0)
 				{
 
-				if ((Port_Status_link & (1 << 10)) != 0)
+				if ((Port_Status_link & PORT_STAT_SPEED_100MBIT) != 0)
 					graphicsObj.DrawString("100 Base-TX", myFont, myBrushBlack, X + 5, Y + 170);
 				else
 					graphicsObj.DrawString("10 Base-T", myFont, myBrushBlack, X + 5, Y + 170);
 
-				if ((Port_Status_link & (1 << 7)) != 0)
+				if ((Port_Status_link & PORT_MDIX_STATUS) != 0)
 					graphicsObj.DrawString("MDI", myFont, myBrushBlack, X + 5, Y + 190);
 				else
 					graphicsObj.DrawString("MDI-X", myFont, myBrushBlack, X + 5, Y + 190);
 
-				if ((Port_Status_link & (1 << 9)) != 0)
+				if ((Port_Status_link & PORT_STAT_FULL_DUPLEX) != 0)
 					graphicsObj.DrawString("FDX", myFont, myBrushBlack, X + 60, Y + 190);
 				else
 					graphicsObj.DrawString("HDX", myFont, myBrushBlack, X + 60, Y + 190);
 
-				if ((Port_Status_link & (1 << 13)) != 0)
+				if ((Port_Status_link & PORT_REVERSED_POLARITY) != 0)
 					graphicsObj.DrawString("Rev", myFont, myBrushBlack, X + 100, Y + 190);
 				}
 			}
@@ -158,38 +157,38 @@ public partial class MainForm : Form
 			// The 10 and 100 lines depend on bit 6 (0x40). Bits 1 and 0 are the 10Base-T full and
 			// half flags, and bits 3 and 2 are the same for 100Base-TX. If both bits of a pair are
 			// clear, that line is left blank.
-			if ((Port_Status_capability & 0x40) != 0)
+			if ((Port_Status_capability & PORT_AUTO_NEG_COMPLETE) != 0)
 				{
-				if (((Port_Status_capability & (1 << 1)) != 0) &&
-				    ((Port_Status_capability & (1 << 0)) != 0))
+				if (((Port_Status_capability & PORT_REMOTE_10BT_FD) != 0) &&
+				    ((Port_Status_capability & PORT_REMOTE_10BT) != 0))
 					graphicsObj.DrawString("  10Base-T     Full / Half Duplex", myFont, myBrushBlack,
 					                       X + 15, Y + 70);					
-				else if (((Port_Status_capability & (1 << 1)) == 0) &&
-				         ((Port_Status_capability & (1 << 0)) != 0))
+				else if (((Port_Status_capability & PORT_REMOTE_10BT_FD) == 0) &&
+				         ((Port_Status_capability & PORT_REMOTE_10BT) != 0))
 					graphicsObj.DrawString("  10Base-T     Half Duplex", myFont, myBrushBlack, X + 15, Y + 70);					
-				else if (((Port_Status_capability & (1 << 1)) != 0) &&
-				         ((Port_Status_capability & (1 << 0)) == 0))
+				else if (((Port_Status_capability & PORT_REMOTE_10BT_FD) != 0) &&
+				         ((Port_Status_capability & PORT_REMOTE_10BT) == 0))
 					graphicsObj.DrawString("  10Base-T     Full Duplex", myFont, myBrushBlack, X + 15, Y + 70);					
 
-				if (((Port_Status_capability & (1 << 3)) != 0) &&
-				    ((Port_Status_capability & (1 << 2)) != 0))
+				if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) != 0) &&
+				    ((Port_Status_capability & PORT_REMOTE_100BTX) != 0))
 					graphicsObj.DrawString("100Base-TX   Full / Half Duplex", myFont, myBrushBlack,
 					                       X + 15, Y + 90);					
-				else if (((Port_Status_capability & (1 << 3)) == 0) &&
-				         ((Port_Status_capability & (1 << 2)) != 0))
+				else if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) == 0) &&
+				         ((Port_Status_capability & PORT_REMOTE_100BTX) != 0))
 					graphicsObj.DrawString("100Base-TX   Half Duplex", myFont, myBrushBlack, X + 15, Y + 90);					
-				else if (((Port_Status_capability & (1 << 3)) != 0) &&
-				         ((Port_Status_capability & (1 << 2)) == 0))
+				else if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) != 0) &&
+				         ((Port_Status_capability & PORT_REMOTE_100BTX) == 0))
 					graphicsObj.DrawString("100Base-TX   Full Duplex", myFont, myBrushBlack, X + 15, Y + 90);
 				}
 
 			// The gigabit line comes from FastLink_Register bit 15, not from the argument. It is
 			// drawn even when bit 6 of the capability word is clear.
-			if ((FastLink_Register & ((0x8000))) != 0)
+			if ((FastLink_Register & 0x8000) != 0)
 				graphicsObj.DrawString("1000Base-T     Full / Half Duplex", myFont, myBrushBlack, X + 5, Y + 110);
 
 			// Bit 4 adds the flow control label. It is also independent of the bit 6 gate.
-			if ((Port_Status_capability & (1 << 4)) != 0) graphicsObj.DrawString(Link_Flow_Control[Language], myFont, myBrushBlack, X + 160, Y + 40);
+			if ((Port_Status_capability & PORT_REMOTE_SYM_PAUSE) != 0) graphicsObj.DrawString(Link_Flow_Control[Language], myFont, myBrushBlack, X + 160, Y + 40);
 			}
 
 		private void Display_Poe(Double Enet_volts_min, Double Enet_volts_high, Double Enet_volts_Amps, Byte PoE_mode, Boolean PoE_Plus)

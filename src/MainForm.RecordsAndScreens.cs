@@ -27,7 +27,7 @@ namespace NetProwler
 			{
 				// Each ping list holds 256 records of 28 bytes (7168 = 256 * 28). For example,
 				// list 2, record 3 starts at 2*7168 + 3*28 = 14420.
-				starting_point = Ping_List_number*7168 + 28 * i;
+				starting_point = Ping_List_number*LIST_SIZE + LIST_ENTRY_SIZE * i;
 				// PingInfoList is read right after this call, so the call must leave the record at
 				// starting_point in it.
 				Read_Ping_Info(ListBuffer, starting_point);
@@ -398,7 +398,7 @@ namespace NetProwler
 		private void display_coax_short()
 		{
 			// Only bit 0 of pair_short is checked on the coax screen.
-			if((pair_short & 1) != 0)
+			if((pair_short & SHORT1) != 0)
 			{
 				graphicsObj.DrawLine(myPenRed, X + 96, Y + 59, X + 100, Y + 62);
 				graphicsObj.DrawString(Short[Language], myFont,myBrushRed, X + 270, Y + 136);

@@ -362,7 +362,7 @@ namespace NetProwler
 			// and the test still starts.
 			if(delay.Text.Trim().Length == 0)
 			{
-				delay.Text = "4";
+				delay.Text = DEFAULT_UDP_DELAY_MILLISECOND;
 			}
 
 			if(dataSize.Text.Trim().Length == 0)
@@ -443,7 +443,7 @@ namespace NetProwler
 			}
 			// dataSize is divided by 2^20, multiplied by 8 and divided by the seconds, so 10485760
 			// in 10 s shows 8. A time of zero gives Infinity or NaN rather than an exception.
-			float tp = (float)((dataSize / 1048576f * 8.0) / time);
+			float tp = (float)((dataSize / (float)ONE_MB * 8.0) / time);
 			Invoke( new MethodInvoker(() =>
 			{
 				rxInfoSizeLabel.Visible = true ;
@@ -460,7 +460,7 @@ namespace NetProwler
 			{
 				return;
 			}
-			float tp = (float)((dataSize / 1048576f * 8.0) / (float)time);
+			float tp = (float)((dataSize / (float)ONE_MB * 8.0) / time);
 			Invoke( new MethodInvoker(() =>
 			{
 				txInfoSizeLabel.Visible = true ;
@@ -729,9 +729,9 @@ namespace NetProwler
 
 		private void createListPdfToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			int i, j;
+			int i;
 			UInt16 m;
-			int l = 0;
+			int starting_point = 0;
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Title = "Select Pdf output file:";
 			saveFileDialog.Filter = "PDF|*.Pdf";
@@ -744,13 +744,12 @@ namespace NetProwler
 				// Painting is suspended while file data is swapped in and out for the export.
 				Paint_enable = false;
 				Document document = new Document(PageSize.Letter, 20, 20, 20, 20);
-				PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(saveFileDialog.FileName, FileMode.Create));
+				PdfWriter.GetInstance(document, new FileStream(saveFileDialog.FileName, FileMode.Create));
 				document.Open();
-				int j1 = 0;
-				PdfPTable test1;
+				int lists_added = 0;
+				PdfPTable table;
 				PdfPCell cell;
 				i = 0;
-				j = 0;
 				for (i = 0; i < FileSelectValue.Items.Count; i++)
 				{
 					if (FileSelectValue.GetSelected(i))
@@ -763,41 +762,41 @@ namespace NetProwler
 						// other files add nothing to the report.
 						if ((Data_modes & 0x07) == 0x04)
 						{
-							j1 = 1;
-							test1 = new PdfPTable(3);
-							test1.TotalWidth = 416;
-							test1.LockedWidth = true;
-							test1.HorizontalAlignment = 0; //0=Left, 1=Centre, 2=Right
-							test1.SpacingBefore = 20;
-							test1.SpacingAfter = 30;
+							lists_added = 1;
+							table = new PdfPTable(3);
+							table.TotalWidth = 416;
+							table.LockedWidth = true;
+							table.HorizontalAlignment = 0; //0=Left, 1=Centre, 2=Right
+							table.SpacingBefore = 20;
+							table.SpacingAfter = 30;
 							cell = new PdfPCell(new Phrase(Test_Name[Language] + " " + TestName.Text));
 							cell.Colspan = 3;
 							cell.HorizontalAlignment = 1; //0=Left, 1=Centre, 2=Right
-							test1.AddCell(cell);
-							test1.AddCell(Device_Name[Language]);
-							test1.AddCell("IP");
-							test1.AddCell("MAC");
+							table.AddCell(cell);
+							table.AddCell(Device_Name[Language]);
+							table.AddCell("IP");
+							table.AddCell("MAC");
 
 							for (m = 0; m < 256; m++)
 							{
 								// Each found-device record is 28 bytes and a list holds 256 of
 								// them, so 256 * 28 = 7168 = 1024 * 7 and lists sit back to back.
 								// For list 2, record 3 the offset is 2 * 7168 + 3 * 28 = 14420.
-								l = Ping_List_number * 1024 * 7 + 28 * m;
-								Read_Ping_Info(ListBuffer, l);
+								starting_point = Ping_List_number * LIST_SIZE + LIST_ENTRY_SIZE * m;
+								Read_Ping_Info(ListBuffer, starting_point);
 								// An all-zero IP marks an empty record, and it gets no row.
 								if (PingInfoList.ipaddr[0] != 0 || PingInfoList.ipaddr[1] != 0 || PingInfoList.ipaddr[2] != 0 || PingInfoList.ipaddr[3] != 0)
 								{
 									DisplayString1 = string.Format("{0}.{1}.{2}.{3}", PingInfoList.ipaddr[0], PingInfoList.ipaddr[1], PingInfoList.ipaddr[2], PingInfoList.ipaddr[3]);
 									DisplayString2 = string.Format("{0:X2}:{1:X2}:{2:X2}:{3:X2}:{4:X2}:{5:X2}", PingInfoList.macaddr[0], PingInfoList.macaddr[1], PingInfoList.macaddr[2], PingInfoList.macaddr[3], PingInfoList.macaddr[4], PingInfoList.macaddr[5]);
 									DisplayString3 = string.Format("{0}", PingInfoList.Name);
-									test1.AddCell(DisplayString3);
-									test1.AddCell(DisplayString1);
-									test1.AddCell(DisplayString2);
+									table.AddCell(DisplayString3);
+									table.AddCell(DisplayString1);
+									table.AddCell(DisplayString2);
 								}
 								document.NewPage();
 							}
-							document.Add(test1);
+							document.Add(table);
 							blankLine = new Paragraph("");
 							document.Add(blankLine);
 						}
@@ -806,22 +805,22 @@ namespace NetProwler
 				}
 				// When no selected file had a device list, a table holding only the headers is
 				// written so the report still has content.
-				if (j1 == 0)
+				if (lists_added == 0)
 				{
-					test1 = new PdfPTable(3);
-					test1.TotalWidth = 416;
-					test1.LockedWidth = true;
-					test1.HorizontalAlignment = 0; //0=Left, 1=Centre, 2=Right
-					test1.SpacingBefore = 20;
-					test1.SpacingAfter = 30;
+					table = new PdfPTable(3);
+					table.TotalWidth = 416;
+					table.LockedWidth = true;
+					table.HorizontalAlignment = 0; //0=Left, 1=Centre, 2=Right
+					table.SpacingBefore = 20;
+					table.SpacingAfter = 30;
 					cell = new PdfPCell(new Phrase(Test_Name[Language] + " " + TestName.Text));
 					cell.Colspan = 3;
 					cell.HorizontalAlignment = 1; //0=Left, 1=Centre, 2=Right
-					test1.AddCell(cell);
-					test1.AddCell(Device_Name[Language]);
-					test1.AddCell("IP");
-					test1.AddCell("MAC");
-					document.Add(test1);
+					table.AddCell(cell);
+					table.AddCell(Device_Name[Language]);
+					table.AddCell("IP");
+					table.AddCell("MAC");
+					document.Add(table);
 					Paragraph blankLine = new Paragraph("");
 					document.Add(blankLine);
 				}

@@ -24,7 +24,7 @@ namespace NetProwler
             {
                 // The conductor drawing below still runs, so every position is then shown as an
                 // open end and position 9 is left out.
-                graphicsObj.DrawString(No_Remote[(int)Language], myFont, myBrushBlack, (X + 10), (Y + 40));
+                graphicsObj.DrawString(No_Remote[Language], myFont, myBrushBlack, (X + 10), (Y + 40));
             }
             // In voice mode position 1 takes its top end from x_val[1] and position 2 from
             // x_val[6], both drawn green, and positions 7 and 8 are left out.
@@ -217,17 +217,16 @@ namespace NetProwler
             byte s = 0, k = 0;
             int jj = 4, c = 1;
             // ext and yo have four entries and are indexed by level minus one, so every level
-            // stored in no must be 1 to 4.
-            int[] ext = new int[] { 0, 6, 13, 21 }, yo = new int[] { 105, 95, 85, 75 }, no;
-            int[] cros = new int[10];
-            // no aliases cros, a new zeroed array on each call, so levels never carry over from a
+            // stored in levels must be 1 to 4.
+            int[] ext = new int[] { 0, 6, 13, 21 }, yo = new int[] { 105, 95, 85, 75 }, levels;
+            // levels is a new zeroed array on each call, so levels never carry over from a
             // previous draw. A 0 means the wire has no level yet.
-            no = cros;
+            levels = new int[10];
 
             // With Wshort clear this method draws nothing, not even the heading.
             if (Wshort)
             {
-                DisplayString1 = string.Format("{0} {1}", Short[(int)Language], Detect[(int)Language]);
+                DisplayString1 = string.Format("{0} {1}", Short[Language], Detect[Language]);
                 graphicsObj.DrawString(DisplayString1, myFont, myBrushRed, (X + 90), (Y + 9));
 
                 for (s = 0; s < 9; s++)               // 0=No short, 1-8=WireNo.
@@ -239,15 +238,15 @@ namespace NetProwler
                         // (ext 21, yo 75), and later groups sit lower with less offset, down to
                         // level 1 (ext 0, yo 105).
                         // jj drops only when a group opens, so a wire already in a group uses no level.
-                        if (no[s] == 0) { no[s] = jj; jj--; }
-                        c = no[s];
+                        if (levels[s] == 0) { levels[s] = jj; jj--; }
+                        c = levels[s];
                         // Every ungrouped wire that names wire s+1 as its partner, or names the
                         // same partner as wire s, gets the same level. That way all wires of one
                         // short share a row.
                         for (k = 0; k < 9; k++)
                         {
-                            if ((no[k] == 0) && ((Split_wire[k] == s + 1) || (Split_wire[k] == Split_wire[s])))
-                                no[k] = c;
+                            if ((levels[k] == 0) && ((Split_wire[k] == s + 1) || (Split_wire[k] == Split_wire[s])))
+                                levels[k] = c;
                         }
                     }
                 }
@@ -258,7 +257,7 @@ namespace NetProwler
                 // numbering as Sposx[s+1].
                 if (Split_wire[0] != 0)
                 {
-                    jj = no[0] - 1;
+                    jj = levels[0] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + (Sposx[1] + ext[jj]), Y + yo[jj], X + (Sposx[Split_wire[0]] + ext[jj]), Y + yo[jj]);
                     // The 8×8 dot is offset by -3 and -5, so it spans x-3 to x+5 and y-5 to y+3
                     // around the bar end. With yo 105 it covers Y+100 to Y+108.
@@ -267,28 +266,28 @@ namespace NetProwler
                 }
                 if (Split_wire[1] != 0)
                 {
-                    jj = no[1] - 1;
+                    jj = levels[1] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + (Sposx[2] + ext[jj]), Y + yo[jj], X + (Sposx[Split_wire[1]] + ext[jj]), Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[2] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[1]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[2] != 0)
                 {
-                    jj = no[2] - 1;
+                    jj = levels[2] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + (Sposx[3] + ext[jj]), Y + yo[jj], X + (Sposx[Split_wire[2]] + ext[jj]), Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[3] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[2]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[3] != 0)
                 {
-                    jj = no[3] - 1;
+                    jj = levels[3] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + (Sposx[4] + ext[jj]), Y + yo[jj], X + (Sposx[Split_wire[3]] + ext[jj]), Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[4] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[3]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[4] != 0)
                 {
-                    jj = no[4] - 1;
+                    jj = levels[4] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + Sposx[5] + ext[jj], Y + yo[jj], X + Sposx[Split_wire[4]] + ext[jj], Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[5] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[4]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
@@ -296,28 +295,28 @@ namespace NetProwler
                 }
                 if (Split_wire[5] != 0)
                 {
-                    jj = no[5] - 1;
+                    jj = levels[5] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + (Sposx[6] + ext[jj]), Y + yo[jj], X + (Sposx[Split_wire[5]] + ext[jj]), Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[6] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[5]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[6] != 0)
                 {
-                    jj = no[6] - 1;
+                    jj = levels[6] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + Sposx[7] + ext[jj], Y + yo[jj], X + Sposx[Split_wire[6]] + ext[jj], Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[7] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[6]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[7] != 0)
                 {
-                    jj = no[7] - 1;
+                    jj = levels[7] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + Sposx[8] + ext[jj], Y + yo[jj], X + Sposx[Split_wire[7]] + ext[jj], Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[8] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[7]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                 }
                 if (Split_wire[8] != 0)
                 {
-                    jj = no[8] - 1;
+                    jj = levels[8] - 1;
                     graphicsObj.DrawLine(myPenthinRed, X + Sposx[9] + ext[jj], Y + yo[jj], X + Sposx[Split_wire[8]] + ext[jj], Y + yo[jj]);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[9] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
                     graphicsObj.FillEllipse(myBrushRed, X + (Sposx[Split_wire[8]] + ext[jj]) - 3, Y + yo[jj] - 5, 8, 8);
@@ -329,47 +328,47 @@ namespace NetProwler
                 {
                     // In voice mode the first pair flag is matched against wires 2 and 7, the two
                     // wires display_wires draws as the voice pair, not wires 1 and 2.
-                    if ((pair_short & 0x01) != 0)
+                    if ((pair_short & SHORT1) != 0)
                     {
                         if (Wshort && ((Split_wire[1] != 0) || (Split_wire[6] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 136));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 136));
                     }
 
-                    if ((pair_short & 0x02) != 0)       // 3-6
+                    if ((pair_short & SHORT2) != 0)       // 3-6
                     {
                         if (Wshort && ((Split_wire[2] != 0) || (Split_wire[5] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 156));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 156));
                     }
 
-                    if ((pair_short & 0x04) != 0)       // 4-5
+                    if ((pair_short & SHORT3) != 0)       // 4-5
                     {
                         if (Wshort && ((Split_wire[3] != 0) || (Split_wire[4] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 176));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 176));
                     }
                 }
                 else
                 {
-                    if ((pair_short & 0x01) != 0)       // 1-2
+                    if ((pair_short & SHORT1) != 0)       // 1-2
                     {
                         if (Wshort && ((Split_wire[0] != 0) || (Split_wire[1] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 136));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 136));
                     }
 
-                    if ((pair_short & 0x02) != 0)       // 3-6
+                    if ((pair_short & SHORT2) != 0)       // 3-6
                     {
                         if (Wshort && ((Split_wire[2] != 0) || (Split_wire[5] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 156));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 156));
                     }
 
-                    if ((pair_short & 0x04) != 0)       // 4-5
+                    if ((pair_short & SHORT3) != 0)       // 4-5
                     {
                         if (Wshort && ((Split_wire[3] != 0) || (Split_wire[4] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 176));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 176));
                     }
-                    if ((pair_short & 0x08) != 0)       // 7-8
+                    if ((pair_short & SHORT4) != 0)       // 7-8
                     {
                         if (Wshort && ((Split_wire[6] != 0) || (Split_wire[7] != 0)))
-                            graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, (X + 270), (Y + 196));
+                            graphicsObj.DrawString(Short[Language], myFont, myBrushRed, (X + 270), (Y + 196));
                     }
                 }
             }

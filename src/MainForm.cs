@@ -417,33 +417,30 @@ namespace NetProwler
         private System.Windows.Forms.ToolStripMenuItem italianoToolStripMenuItem;
         #endregion controls
         ////////////////////////////////////////////////////////
-        #region lan other support methods
+        #region bootloader connection
 
         public CyUSB.CyHidDevice BootloaderHIDDevice;
         //---------------------------------
         public int OpenConnection()
         {
-            int Status = ERR_SUCCESS;
             // The boolean result of the device lookup maps onto the ERR_ codes, so callers see
             // only ERR_SUCCESS or ERR_OPEN.
-            Status = (GetHidDevice() == true) ? ERR_SUCCESS : ERR_OPEN;
-            return Status;
+            return GetHidDevice() ? ERR_SUCCESS : ERR_OPEN;
         }
         //---------------------------------
         public int CloseConnection()
         {
-            int Status = ERR_SUCCESS;
             // Only the reference is dropped, and the result is always ERR_SUCCESS. Later reads and
             // writes call GetHidDevice again before touching the device.
             BootloaderHIDDevice = null;
-            return Status;
+            return ERR_SUCCESS;
         }
         //---------------------------------
         public int ReadData(IntPtr buffer, int size)
         {
             int Status;
             bool status=false;
-            Byte[] overlappedInputBuffer = new Byte[size];
+            Byte[] overlappedInputBuffer;
             // If GetHidDevice fails, the caller's buffer is left untouched and ERR_READ is
             // returned.
             if (GetHidDevice())
